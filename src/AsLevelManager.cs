@@ -69,7 +69,7 @@ public class AsLevelManager  {
 	//method that return the ID of the enemy, id = position in the list the enemy unique id is denoted in A_SharkHandler.GenerateEnemy
 	public int generateEnemyId(){
 		//reset the spawn counter for non-normal mission types
-		if(Constants.currentMissionType!=LEVEL_MISSION_TYPE.NORMAL) {
+		if(Constants.currentMissionType!=Constants.MissionType.NORMAL) {
 			if(spawnIdCounter == enemySpawnId.Length) {
 				spawnIdCounter = 0;
 				Debug.Log("reset spawn counter "+Constants.currentMissionType);

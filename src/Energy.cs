@@ -25,19 +25,15 @@ public class Energy
 
   public static void Load()
   {
-    // On first run only the prefs are written; the instance keeps its defaults of 0 energy and 0
-    // ticks until a later Load reads them back.
+    // On first run the prefs are written with full energy, then read back like any other run.
     if (!PlayerPrefs.HasKey("Energy_CurrentEnergy"))
     {
       PlayerPrefs.SetInt("Energy_CurrentEnergy", 100);
       PlayerPrefs.SetString("Energy_LastTimeStampTicks", DateTime.Now.Ticks.ToString());
     }
-    else
-    {
-      Energy.GetInstance().CurrentEnergy = PlayerPrefs.GetInt("Energy_CurrentEnergy");
-      // long.Parse throws if the stored string is not a number.
-      Energy.GetInstance().LastTimeStampTicks = long.Parse(PlayerPrefs.GetString("Energy_LastTimeStampTicks"));
-    }
+    Energy.GetInstance().CurrentEnergy = PlayerPrefs.GetInt("Energy_CurrentEnergy");
+    // long.Parse throws if the stored string is not a number.
+    Energy.GetInstance().LastTimeStampTicks = long.Parse(PlayerPrefs.GetString("Energy_LastTimeStampTicks"));
   }
 
   public static void Save()

@@ -494,9 +494,8 @@ public class LevelCompleteFailScript : MonoBehaviour {
 	}
 
 	public void OnSkipLevel(){
-		// The coin balance must be strictly greater than the price, so a balance exactly equal to
-		// the price cannot pay for a skip.
-		if (PreferenceManager.getPlayerCoins() > Constants.SkipPrice) {
+		// A coin balance of at least the price pays for the skip.
+		if (PreferenceManager.getPlayerCoins() >= Constants.SkipPrice) {
 						PreferenceManager.decrementPlayerCoins (Constants.SkipPrice);
 		} else {
 			return;

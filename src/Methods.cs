@@ -35,7 +35,7 @@ public class Methods {
    /// below 0 or above 1.
    /// </summary>
    public static float getPercentage( float min, float max, float current){
-	  return 1-((min-current)/(min - max));
+	  return ((min-current)/(min - max));
    }
 
    /// <summary>

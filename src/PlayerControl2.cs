@@ -291,6 +291,14 @@ using System;
 		if(onAimPressed != null)
 			onAimPressed();
 	}
+	public void ToggleZoom()
+	{
+		Constants.isZoom = !Constants.isZoom;
+		if(Constants.isZoom)
+			cam.AimView();
+		else
+			cam.defaultView();
+	}
 	IEnumerator enableAiming(bool state)
 	{
 		yield return new WaitForSeconds(0.5f);

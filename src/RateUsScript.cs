@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The rate-us dialog.
+/// </summary>
+public class RateUsScript : MonoBehaviour {
+}
