@@ -147,7 +147,7 @@ public static class Scenes {
 		GameObject go = Make(name, null, false, "enemy");
 		go.AddComponent<Collider>();
 		NavMeshAgent agent = go.AddComponent<NavMeshAgent>();
-		agent.stoppingDistance = 1;
+		agent.stoppingDistance = 0.9f;
 		agent.speed = 1.2f;
 		EnemySoldierScript soldier = go.AddComponent<EnemySoldierScript>();
 		soldier.fireDamage = 35;
@@ -157,8 +157,8 @@ public static class Scenes {
 		Zombie zombie = go.AddComponent<Zombie>();
 		zombie.navAgent = agent;
 		zombie.anim = soldier.model.AddComponent<SoldierAnimScript>();
-		Collider arm = Place(Make("Arm", go, true, "ZombiesArm"), 0, 0, 0.4f).AddComponent<Collider>();
-		arm.radius = 0.3f;
+		Collider arm = Place(Make("Arm", go, true, "ZombiesArm"), 0, 0, 0.2f).AddComponent<Collider>();
+		arm.radius = 0.35f;
 		arm.isTrigger = true;
 		return soldier;
 	}

@@ -66,6 +66,9 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void EnergyIsKeptInPlayerPrefsAndStartsFull(){
+		Energy.GetInstance().CurrentEnergy = 0;
+		PlayerPrefs.DeleteAll();
+		Energy.Load();
 		Assert.Equal(100, Energy.GetInstance().CurrentEnergy);
 		Assert.Equal(100, PlayerPrefs.GetInt("Energy_CurrentEnergy"));
 		Energy.GetInstance().CurrentEnergy = 35;
