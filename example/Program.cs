@@ -21,7 +21,6 @@ public static class Program {
 			if(words.Length == 0){
 				continue;
 			}
-			GameObject stick = GameObject.Find("Joystick");
 			switch(words[0]){
 			case "tap":
 				GameObject target = words.Length > 2 ? GameObject.Find(words[1]) : null;
@@ -33,6 +32,7 @@ public static class Program {
 				break;
 			case "stick":
 			case "lift":
+				GameObject stick = GameObject.Find("Joystick");
 				if(stick == null){
 					touching = false;
 					Console.WriteLine("the joystick is hidden");

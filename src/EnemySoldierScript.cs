@@ -14,8 +14,9 @@ public class EnemySoldierScript : EnemyScript {
 	// kill wins the level.
 	public void OnStrangling(){
 		health = 0;
-		GetComponent<Zombie>().StopWalk();
-		GetComponent<Zombie>().anim.setAnimState(ANIMSTATES.SOLDIER.DEATH);
+		Zombie zombie = GetComponent<Zombie>();
+		zombie.StopWalk();
+		zombie.anim.setAnimState(ANIMSTATES.SOLDIER.DEATH);
 		gameObject.tag = "Untagged";
 		Constants.total_kill++;
 		Constants.UNITS_IN_SCENE--;

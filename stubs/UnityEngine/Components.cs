@@ -68,7 +68,6 @@ namespace UnityEngine {
 		public void SetInteger(string name, int value) => values[name] = value;
 		public int GetInteger(string name) => values.TryGetValue(name, out object v) && v is int i ? i : 0;
 		public void SetBool(string name, bool value) => values[name] = value;
-		public bool GetBool(string name) => values.TryGetValue(name, out object v) && v is bool b && b;
 		public void SetTrigger(string name) => values[name] = true;
 	}
 
@@ -117,10 +116,7 @@ namespace UnityEngine {
 		public string text;
 	}
 
-	public class Texture2D : Object {
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Object { }
 
 	public class NavMeshAgent : Behaviour {
 		Vector3 _destination;

@@ -15,9 +15,7 @@ namespace UnityEngine {
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 up => new Vector3(0, 1, 0);
-		public static Vector3 down => new Vector3(0, -1, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
-		public static Vector3 back => new Vector3(0, 0, -1);
 		public static Vector3 left => new Vector3(-1, 0, 0);
 		public static Vector3 right => new Vector3(1, 0, 0);
 		public float magnitude => Mathf.Sqrt(x * x + y * y + z * z);
@@ -40,7 +38,6 @@ namespace UnityEngine {
 			float d = a.magnitude * b.magnitude;
 			return d < 1e-15f ? 0 : Mathf.Acos(Mathf.Clamp(Dot(a, b) / d, -1, 1)) * Mathf.Rad2Deg;
 		}
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float step) {
 			Vector3 d = b - a; float m = d.magnitude;
 			return m <= step || m == 0 ? b : a + d / m * step;
@@ -151,7 +148,6 @@ namespace UnityEngine {
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color red => new Color(1, 0, 0);
-		public static Color white => new Color(1, 1, 1);
 	}
 
 	public struct LayerMask {

@@ -23,7 +23,6 @@ namespace UnityEngine {
 			}
 		}
 		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 		public Transform Find(string name) => children.Find(c => c.name == name);
 
 		public Vector3 position {
@@ -38,7 +37,6 @@ namespace UnityEngine {
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space space) => position += space == Space.World ? v : rotation * v;
@@ -48,7 +46,6 @@ namespace UnityEngine {
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 target) {
 			if (target != position) rotation = Quaternion.LookRotation(target - position);
 		}
