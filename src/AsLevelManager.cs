@@ -127,7 +127,7 @@ public class AsLevelManager  {
 			}
 		}
 		if(currentLevel % 5 == 0){
-			isBossLvl = false;
+			isBossLvl = true;
 		}
 
 	}

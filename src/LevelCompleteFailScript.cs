@@ -260,9 +260,8 @@ public class LevelCompleteFailScript : MonoBehaviour {
 
 	IEnumerator StatAnimate()
 	{
-		// WaitForSeconds uses scaled time, so if the game is paused with timeScale set to 0 this
-		// wait will not finish.
-		yield return new WaitForSeconds (0.5f);
+		// Real time, so the wait also ends while the game is paused with timeScale set to 0.
+		yield return new WaitForSecondsRealtime (0.5f);
 		LeanTween.scale (MissionCount, Vector3.one*2, CountsAnimDuration).setOnComplete (()=>{
 			LeanTween.scale (MissionCount, Vector3.one, CountsAnimDuration).setOnComplete(HeadshotCountAnim).setUseEstimatedTime(true);
 		}
@@ -416,6 +415,8 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		// no energy is taken.
 		if(!EnergyHandler.Instance.isEnergyAvailable()){
 			Debug.Log("Not Enough Energy");
+			Constants.reset ();
+			Methods.resumeGame ();
 			Constants.Current_Scene = Constants.Android_Scene.MENU;
 			Application.LoadLevel("Menus");
 		}

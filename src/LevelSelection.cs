@@ -96,7 +96,7 @@ public class LevelSelection : MonoBehaviour {
     /// </summary>
     public void fireGA()
     {
-        Constants.EventStringGamePlay = Constants.EventStringGamePlay + ":Level" + Constants.CurrentLevel.ToString();
+        Constants.EventStringGamePlay = GAManager.GA_LevelScreen + ":Level" + Constants.CurrentLevel.ToString();
         GAManager.Instance.LogDesignEvent(Constants.EventStringGamePlay);
         GAManager.Instance.LogDesignEvent("Level" + Constants.CurrentLevel.ToString());
         store.onPlayPressed();

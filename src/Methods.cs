@@ -262,7 +262,7 @@ public class Methods {
         
 		float speed = (to - from) / time;
 		float dT  = 0.0f;
-
+		prevTime = Time.realtimeSinceStartup;
 
 		
 
@@ -273,8 +273,8 @@ public class Methods {
             {
 				
 				
-				dT = (Time.time - prevTime);
-				prevTime = dT;
+				dT = (Time.realtimeSinceStartup - prevTime);
+				prevTime = Time.realtimeSinceStartup;
                 from += (speed * dT );
                 
                 yield return null;			
@@ -287,8 +287,8 @@ public class Methods {
         {
             while (from > to)
             {
-				dT = (Time.time - prevTime);
-				prevTime = dT;
+				dT = (Time.realtimeSinceStartup - prevTime);
+				prevTime = Time.realtimeSinceStartup;
                 from += speed * dT;
 				
                 yield return null;

@@ -186,13 +186,13 @@ public enum AnimState
 		}
 		else{
 			iTween.RotateTo(gameObject, new Vector3(0,cameraPivot.eulerAngles.y,0),1);
-			if(currAnimt == AnimState.Aim)
+			if(currAnimt == AnimState.Aim || currAnimt == AnimState.Idle)
 			{
 				
 				setPlayAnimState(AnimState.Idle);
 				isAiming = false;	
 				
-			}else if(currAnimt == AnimState.Walk)
+			}else if(currAnimt == AnimState.Walk || currAnimt == AnimState.AimLeftWalk || currAnimt == AnimState.AimRightWalk)
 				{
 				setPlayAnimState(AnimState.Run);
 				// When aim ends while walking, isAiming stays true for 0.5 seconds so the iTween

@@ -29,6 +29,7 @@ public class Zombie : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {			
+		animInfo = GetComponent<EnemySoldierScript>().model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
 
 		// Animation state drives the agent only while the player is alive.
 		if(!GetComponent<EnemySoldierScript>().getPlayer().isPlayerDead()){

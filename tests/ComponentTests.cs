@@ -61,6 +61,11 @@ public class ComponentTests : GameTest {
 		Run(1);
 		Assert.Equal((int)PlayerControl.AnimState.AimRightWalk, control.playerAnimator.GetInteger("State"));
 		Assert.True(shooter.transform.position.x > 9);
+		control.Aim();
+		Assert.Equal((int)PlayerControl.AnimState.Run, control.playerAnimator.GetInteger("State"));
+		Run(0.6f);
+		stick.Lift();
+		Assert.Equal((int)PlayerControl.AnimState.Idle, control.playerAnimator.GetInteger("State"));
 	}
 
 	[Fact]

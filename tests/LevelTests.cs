@@ -140,5 +140,12 @@ public class LevelTests : GameTest {
 		Assert.Equal(4, zombie.anim.LastState);
 		Run(0.6f);
 		Assert.Equal(ANIMSTATES.SOLDIER.FIRE, zombie.anim.LastState);
+		Animator model = zombie.anim.GetComponent<Animator>();
+		model.Play("straight_fire");
+		Run(1/30f);
+		Assert.False(zombie.navAgent.enabled);
+		model.Play("terrorist_walk_01");
+		Run(1/30f);
+		Assert.True(zombie.navAgent.enabled);
 	}
 }

@@ -19,13 +19,15 @@ public class ResultsTests : GameTest {
 	}
 
 	[Theory]
-	[InlineData(0, 0, false)]
-	[InlineData(90, 4, true)]
-	public void WinPaysOutSavesXpAndOnStepsLevelsUpAndAsksForARating(int xp, int rateUsCounter, bool stepReached){
+	[InlineData(0, 0, false, false)]
+	[InlineData(90, 4, true, false)]
+	[InlineData(0, 0, false, true)]
+	public void WinPaysOutSavesXpAndOnStepsLevelsUpAndAsksForARatingAlsoInPause(int xp, int rateUsCounter, bool stepReached, bool paused){
 		PreferenceManager.setXp(xp);
 		Constants.RATEUS_COUNTER = rateUsCounter;
 		Load("lvl1");
 		SetEnergy(40);
+		if(paused) Methods.pauseGame();
 		LevelCompleteFailScript results = null;
 		string printed = Printed(() => { results = Win(3); Run(5); });
 		Assert.Equal(15, PreferenceManager.getPlayerCash());
@@ -64,7 +66,11 @@ public class ResultsTests : GameTest {
 	public void RetryReplaysTheLevelForEnergyElseGoesHome(int energy, int energyLeft, string loaded){
 		SetEnergy(energy);
 		Load("lvl1");
-		Fail().OnRetry();
+		LevelCompleteFailScript results = Fail();
+		Methods.pauseGame();
+		results.OnRetry();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Constants.isGameOver);
 		Run(1/30f);
 		Assert.Equal(loaded, Application.loadedLevelName);
 		Assert.Equal(energyLeft, Energy.GetInstance().CurrentEnergy);

@@ -40,7 +40,7 @@ public class RulesTests : GameTest {
 		Assert.Equal(2, plan.calculateStagebonus(69));
 		Constants.total_kill = 12;
 		Assert.Equal(60, plan.calculateStageCompletionCash());
-		Assert.Equal(0f, plan.getBossHealth());
+		Assert.Equal(200f, plan.getBossHealth());
 		PreferenceManager.setLevelNumber(7);
 		new AsLevelManager();
 		Assert.Equal(5, Constants.totalEnemies);
@@ -82,7 +82,7 @@ public class RulesTests : GameTest {
 	}
 
 	[Fact]
-	public void SoundsPlayOnlyWhenEnabledAndTextAnimationsEndOnTheTarget(){
+	public void SoundsPlayOnlyWhenEnabledAndTextAnimationsEndOnTheTargetTheRealTimeOneAlsoInPause(){
 		GameObject go = new GameObject("Sound");
 		AudioSource sound = go.AddComponent<AudioSource>();
 		Methods.isSoundEnabled = false;
@@ -98,10 +98,14 @@ public class RulesTests : GameTest {
 		TextMesh realTime = new GameObject("RealTime").AddComponent<TextMesh>();
 		PausePanel behaviour = go.AddComponent<PausePanel>();
 		Methods.AnimateText(behaviour, counter, 0, 10, 0.5f);
-		Methods.AnimateTextRealTime(behaviour, realTime, 5, 2, 0.5f);
 		Run(1);
 		Assert.Equal("10", counter.text);
-		Assert.Equal("2", realTime.text);
+		Methods.pauseGame();
+		Methods.AnimateTextRealTime(behaviour, realTime, 100, 0, 1f);
+		Run(0.5f);
+		Assert.InRange(int.Parse(realTime.text), 40, 60);
+		Run(0.6f);
+		Assert.Equal("0", realTime.text);
 	}
 
 	[Fact]

@@ -141,6 +141,11 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	public sealed class WaitForSecondsRealtime : YieldInstruction {
+		internal readonly float seconds;
+		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+	}
+
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
@@ -152,12 +157,13 @@ namespace UnityEngine {
 		internal bool done;
 		object wait;
 		int frameAt;
-		double timeAt;
+		double timeAt, realAt;
 
 		internal bool Ready {
 			get {
 				if (owner.destroyed) done = true;
-				return !done && Engine.frame > frameAt && (wait is WaitForSeconds w ? Engine.now + Engine.Eps >= timeAt + w.seconds : !(wait is Coroutine c) || c.done);
+				return !done && Engine.frame > frameAt && (wait is WaitForSeconds w ? Engine.now + Engine.Eps >= timeAt + w.seconds
+					: wait is WaitForSecondsRealtime r ? Engine.real + Engine.Eps >= realAt + r.seconds : !(wait is Coroutine c) || c.done);
 			}
 		}
 		internal void Step() {
@@ -167,6 +173,7 @@ namespace UnityEngine {
 			wait = routine.Current;
 			frameAt = Engine.frame;
 			timeAt = Engine.now;
+			realAt = Engine.real;
 		}
 	}
 
