@@ -11,11 +11,13 @@ public class Zombie : MonoBehaviour {
 	
 	private int prevAnim = 0;
 	public AnimatorStateInfo animInfo;
+	private Animator animator;
 
 	
 	// Use this for initialization
 	void Start () {
-		animInfo = GetComponent<EnemySoldierScript>().model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
+		animator = GetComponent<EnemySoldierScript>().model.GetComponent<Animator>();
+		animInfo = animator.GetCurrentAnimatorStateInfo(0);
 	}
 	
 	public void StartWalk(){
@@ -29,7 +31,7 @@ public class Zombie : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {			
-		animInfo = GetComponent<EnemySoldierScript>().model.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
+		animInfo = animator.GetCurrentAnimatorStateInfo(0);
 
 		// Animation state drives the agent only while the player is alive.
 		if(!GetComponent<EnemySoldierScript>().getPlayer().isPlayerDead()){
